@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HeliController : MonoBehaviour
+{
+	public static bool islanded_Success;
+
+	void fuel_end_force()
+	{
+		enabled = false;
+	}
+}
