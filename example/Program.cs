@@ -185,7 +185,8 @@ public static class Program
 			m.alert_fuel, m.fuel_Counter_bg, m.fuel_end_text, m.Wrong_Landing, m.segull, m.hand };
 		return $"scene {Application.loadedLevel} level {m.current_Level} | texts: level \"{m.current_level_text.text}\", \"{m.life_Health.text}\", "
 			+ $"cash earned \"{m.cashEarned.text}\", life cash \"{m.lifeCash.text}\" | score {Game_Manager.score} | fuel "
-			+ $"{Array.FindLastIndex(m.fuel, f => f.activeSelf)} | timeScale {Time.timeScale} | {heard}\n"
+			+ $"{Array.FindLastIndex(m.fuel, f => f.activeSelf)} | timeScale {Time.timeScale}"
+			+ $"{(m.gamePlay.GetComponent<Animation>().IsPlaying("throttle_slide") ? " | throttle hint playing" : "")} | {heard}\n"
 			+ $"shown: {string.Join(" ", panels.Concat(m.stars_on_Complete).Where(p => p.activeSelf).Select(p => p.name))} | {saved}";
 	}
 }
