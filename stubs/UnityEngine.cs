@@ -112,7 +112,6 @@ namespace UnityEngine
 
 	public enum SendMessageOptions
 	{
-		RequireReceiver,
 		DontRequireReceiver
 	}
 
@@ -125,24 +124,19 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent<T>();
 		}
-		// There is no hierarchy of children here, so a broadcast reaches this object's components.
+		// There is no hierarchy of children here, so a broadcast reaches this object's components;
+		// the game only sends with DontRequireReceiver, so a component without the method is passed over.
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			bool received = false;
 			foreach (Component component in gameObject.components.ToArray())
 			{
-				received |= component.Call(methodName);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.Log("BroadcastMessage " + methodName + " has no receiver!");
+				component.Call(methodName);
 			}
 		}
-		internal bool Call(string method)
+		internal void Call(string method)
 		{
 			MethodInfo info = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			info?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
-			return info != null;
 		}
 	}
 
