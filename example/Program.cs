@@ -169,6 +169,12 @@ public static class Program
 		}
 	}
 
+	// The fuel gauge's step that is shown: the highest of its images that is active.
+	public static int fuel_shown(Game_Manager manager)
+	{
+		return Array.FindLastIndex(manager.fuel, fuel => fuel.activeSelf);
+	}
+
 	// What the player would see and what is saved; the sounds are those played since the last call.
 	public static string state()
 	{
@@ -185,7 +191,7 @@ public static class Program
 			m.alert_fuel, m.fuel_Counter_bg, m.fuel_end_text, m.Wrong_Landing, m.segull, m.hand };
 		return $"scene {Application.loadedLevel} level {m.current_Level} | texts: level \"{m.current_level_text.text}\", \"{m.life_Health.text}\", "
 			+ $"cash earned \"{m.cashEarned.text}\", life cash \"{m.lifeCash.text}\" | score {Game_Manager.score} | fuel "
-			+ $"{Array.FindLastIndex(m.fuel, f => f.activeSelf)} | timeScale {Time.timeScale}"
+			+ $"{fuel_shown(m)} | timeScale {Time.timeScale}"
 			+ $"{(m.gamePlay.GetComponent<Animation>().IsPlaying("throttle_slide") ? " | throttle hint playing" : "")} | {heard}\n"
 			+ $"shown: {string.Join(" ", panels.Concat(m.stars_on_Complete).Where(p => p.activeSelf).Select(p => p.name))} | {saved}";
 	}

@@ -27,11 +27,6 @@ public class Game_Manager_Tests
 		return Game_Manager.instance;
 	}
 
-	static int fuel_shown(Game_Manager manager)
-	{
-		return System.Array.FindLastIndex(manager.fuel, fuel => fuel.activeSelf);
-	}
-
 	[Fact]
 	public void level_start_charges_the_entry_cash_once_or_alerts()
 	{
@@ -137,17 +132,17 @@ public class Game_Manager_Tests
 		Assert.Equal(11, manager.fuel.Count(fuel => fuel.activeSelf));
 		run("fly", "wait 5");
 		Assert.Equal(1, manager.fuel.Count(fuel => fuel.activeSelf));
-		Assert.Equal(10, fuel_shown(manager));
+		Assert.Equal(10, Program.fuel_shown(manager));
 		run("wait 5");
-		Assert.Equal(9, fuel_shown(manager));
+		Assert.Equal(9, Program.fuel_shown(manager));
 		run("wait 35");
-		Assert.Equal(2, fuel_shown(manager));
+		Assert.Equal(2, Program.fuel_shown(manager));
 		Assert.False(manager.alert_fuel.activeSelf);
 		run("wait 5");
 		Assert.True(manager.alert_fuel.activeSelf);
-		Assert.Equal(2, fuel_shown(manager));
+		Assert.Equal(2, Program.fuel_shown(manager));
 		run("ad", "Bonus_fuel", "wait 35");
-		Assert.Equal(0, fuel_shown(manager));
+		Assert.Equal(0, Program.fuel_shown(manager));
 		Assert.False(manager.alert_fuel.activeSelf);
 		Assert.True(heli.enabled);
 		run("wait 5");
@@ -162,7 +157,7 @@ public class Game_Manager_Tests
 		Assert.True(manager.alert_fuel.activeSelf);
 		run("ad", "Bonus_fuel", "wait 5");
 		Assert.False(manager.alert_fuel.activeSelf);
-		Assert.Equal(6, fuel_shown(manager));
+		Assert.Equal(6, Program.fuel_shown(manager));
 
 		manager = level(2);
 		run("throttle 1", "fly", "wait 50", "close_fuel_bonus");
@@ -175,7 +170,7 @@ public class Game_Manager_Tests
 		AppStore.paid = true;
 		run("inapp_fuel", "wait 5");
 		Assert.False(manager.alert_fuel.activeSelf);
-		Assert.Equal(10, fuel_shown(manager));
+		Assert.Equal(10, Program.fuel_shown(manager));
 	}
 
 	[Fact]
