@@ -144,7 +144,12 @@ public static class Program
 			Game_Manager.isFailed = true;
 			break;
 		case "ad":
-			Advertisement.ready = argument == null ? ShowResult.Finished : Enum.Parse<ShowResult>(argument);
+			if (argument == "AppLovin")
+			{
+				AppLovin.ready = true;
+			}else{
+				Advertisement.ready = argument == null ? ShowResult.Finished : Enum.Parse<ShowResult>(argument);
+			}
 			break;
 		case "pref":
 			if (int.TryParse(words[2], out int value))

@@ -391,7 +391,8 @@ public class Game_Manager : MonoBehaviour
 		else
 			if (AppLovin.IsIncentInterstitialReady ())
 			{
-				AppLovin.LoadRewardedInterstitial ();
+				AppLovin.ShowRewardedInterstitial ();
+				bonus_health_granted();
 			}
 			
 			else if (Heyzap.HZIncentivizedAd.IsAvailable())
@@ -846,7 +847,8 @@ public class Game_Manager : MonoBehaviour
 		else
 			if (AppLovin.IsIncentInterstitialReady ())
 			{
-				AppLovin.LoadRewardedInterstitial ();
+				AppLovin.ShowRewardedInterstitial ();
+				bonus_fuel_granted(Mathf.RoundToInt(fuel_index+(Store_Manager.fuel_amount/2)));
 			}
 			
 			else if (Heyzap.HZIncentivizedAd.IsAvailable())

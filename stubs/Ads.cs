@@ -56,12 +56,15 @@ namespace Heyzap
 
 public static class AppLovin
 {
+	public static bool ready;
+
 	public static bool IsIncentInterstitialReady()
 	{
-		return false;
+		return ready;
 	}
-	public static void LoadRewardedInterstitial()
+	public static void ShowRewardedInterstitial()
 	{
+		ready = false;
 	}
 }
 

@@ -160,6 +160,11 @@ public class Game_Manager_Tests
 		Assert.Equal(6, Program.fuel_shown(manager));
 
 		manager = level(2);
+		run("throttle 1", "fly", "wait 50", "ad AppLovin", "Bonus_fuel", "wait 5");
+		Assert.False(manager.alert_fuel.activeSelf);
+		Assert.Equal(6, Program.fuel_shown(manager));
+
+		manager = level(2);
 		run("throttle 1", "fly", "wait 50", "close_fuel_bonus");
 		Assert.False(manager.alert_fuel.activeSelf);
 		Assert.True(manager.fuel_Counter_bg.activeSelf);
@@ -185,6 +190,10 @@ public class Game_Manager_Tests
 			Assert.Equal(n - 1, saved("level_played"));
 			Assert.True(Game_Manager.instance.isPlaying);
 		}
+		level(2, 5000, 0);
+		run("ad AppLovin", "Bonus_health", "wait 1");
+		Assert.Equal(1, saved("level_played"));
+		Assert.True(Game_Manager.instance.isPlaying);
 
 		Game_Manager manager = level(3, 5000, 1);
 		run("Buy_player_Health", "Buy_player_Health2");
