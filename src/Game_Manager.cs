@@ -163,7 +163,7 @@ public class Game_Manager : MonoBehaviour
 		th_Slider = throtle_Slider.GetComponent<Slider>();
 		InvokeRepeating("countScore",0.2f,0.2f);
 		InvokeRepeating("changeFuelImage",fuel_decrease_rate,fuel_decrease_rate);
-		current_level_text.text = current_Level + string.Empty;
+		current_level_text.text = current_Level.ToString();
 		play_anim = gamePlay.GetComponent<Animation>();
 		if (isDemo_level)
 		{
@@ -607,7 +607,7 @@ public class Game_Manager : MonoBehaviour
 			ADManager.Cleared ();
 			joyStick.SetActive(false);
 			Invoke("mission_complete_Welldone",0.96f);
-			cashEarned.text = current_score + string.Empty;
+			cashEarned.text = current_score.ToString();
 			Time.timeScale = 1;
 			unity_ad ();
 			showAdmob_Banner();
